@@ -142,7 +142,7 @@ namespace Navigator.Brivetia.Library.Calculator
             // This adds the last Horner step to ekvl36 after the rest of the polynomial is built.
             ekvl36 = ekvl36 * ekvd1 - 0.0002M;
 
-            theResult.X = ((((ekvl32 * theL2 - ekvl33) * theL2 + ekvl31) * theL2 + 0.5M) * theL2 * ekvN - ekvl11) * ekv1 * ekvc1;
+            theResult.X = ((((ekvl32 * theL2 + ekvl33) * theL2 + ekvl31) * theL2 + 0.5M) * theL2 * ekvN - ekvl11) * ekv1 * ekvc1;
             // The meridian arc term is added after the series, so the series must hold only the
             // correction terms.
             theResult.X = 6367558.497M * theBeta + theResult.X;
