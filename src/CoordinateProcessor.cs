@@ -103,7 +103,6 @@ namespace Navigator.Brivetia.Library.Calculator
 			if (theAngular == null) return null;
 
 			PlainPoint theResult = new PlainPoint();
-            if (theResult == null) return null;
 
             Boolean theWest = false;
 
@@ -113,9 +112,6 @@ namespace Navigator.Brivetia.Library.Calculator
             decimal theDel = ToRadian(GetL11(theAngular.Longitude, ref theWest));
             decimal theL = theDel;
             decimal theL2 = (theL * theL);
-
-            /* Теперь номер зоны */
-            int theZone = (int)((theAngular.Longitude + 6)/6);
 
             decimal ekv1 = (decimal)Math.Sin((double)theBeta);
             decimal ekv2 = ekv1 * ekv1;
