@@ -50,48 +50,32 @@ namespace Navigator.Brivetia.Library.Calculator
 
         private decimal Cos(decimal p)
         {
-            double d = (double)p;
-            d = Math.Cos(d);
-            return (decimal)d;
+            return (decimal)Math.Cos((double)p);
         }
         private decimal Power2(decimal p)
         {
-            decimal a;
-            a = p * p;
-            return (a);
+            return p * p;
         }
         private decimal Power4(decimal p)
         {
-            decimal a, b;
-            a = p * p;
-            b = a * a;
-            return (b);
+            decimal a = p * p;
+            return a * a;
         }
 
         private decimal Power6(decimal p)
         {
-            decimal a, b, c;
-            a = Power2(p);
-            b = Power4(p);
-            c = a * b;
-            return (c);
+            return Power2(p) * Power4(p);
         }
 
 
         private decimal Sin2(decimal beta)
         {
-            decimal a;
-
-            a = beta + beta;
-            return (Sin(a));
-
+            return Sin(beta + beta);
         }
 
         private decimal Sin(decimal p)
         {
-            double d = (double)p;
-            d = Math.Sin(d);
-            return (decimal)d;
+            return (decimal)Math.Sin((double)p);
         }
 
 		/// <summary>
@@ -109,8 +93,7 @@ namespace Navigator.Brivetia.Library.Calculator
             decimal theBeta = ToRadian(theAngular.Latitude);
             // GetL11 returns the offset from the axis meridian as a positive value and reports the
             // side through theWest, so the series always works on a non-negative angle.
-            decimal theDel = ToRadian(GetL11(theAngular.Longitude, ref theWest));
-            decimal theL = theDel;
+            decimal theL = ToRadian(GetL11(theAngular.Longitude, ref theWest));
             decimal theL2 = (theL * theL);
 
             decimal ekv1 = (decimal)Math.Sin((double)theBeta);
@@ -343,23 +326,15 @@ namespace Navigator.Brivetia.Library.Calculator
 
         public static decimal CalcBaseMeridian(decimal Longitude)
         {
-            decimal retV = 0;
-
             // The axis meridian of the 6-degree zone, computed as 3 + 6·(zone − 1). For example,
             // longitude 61.2 gives zone 11 and meridian 63.
-            retV = 3 + 6 * (Decimal.Truncate(((6 + Longitude) / 6) - 1));
-
-            return retV;
+            return 3 + 6 * (Decimal.Truncate(((6 + Longitude) / 6) - 1));
         }
 
         /* Вычислить базовый меридиан без дробной части */
         public static int CalcBaseMeridianInt(decimal Longitude)
         {
-            int retV = 0;
-
-            retV = 3 + 6 * ((int)(Decimal.Truncate(((6 + Longitude) / 6) - 1)));
-
-            return retV;
+            return 3 + 6 * ((int)(Decimal.Truncate(((6 + Longitude) / 6) - 1)));
         }
 
 
