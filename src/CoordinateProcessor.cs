@@ -39,7 +39,7 @@ namespace Navigator.Brivetia.Library.Calculator
         /* Это преобразование доли угла в градусы */
         private decimal ToGraduate(decimal p)
         {
-            return ((p * (decimal)180)/(decimal)Math.PI);
+            return ((p * 180)/(decimal)Math.PI);
         }
 
         /* Это унарный минус */
@@ -221,7 +221,7 @@ namespace Navigator.Brivetia.Library.Calculator
 
             // The zone's axis meridian, 6·(hsx − 0.5) degrees, plus the series offset gives the
             // longitude. For hsx = 9 that meridian is 51.
-            decimal L = ToRadian(6 * (hsx - (decimal)0.5)) + go;
+            decimal L = ToRadian(6 * (hsx - 0.5M)) + go;
             
             /* а то, что выше - приближенные вычисления - первый проход и нужно преиметь неточность */
             for (int i = 1; i < 2; i++)
@@ -340,7 +340,7 @@ namespace Navigator.Brivetia.Library.Calculator
 
         protected decimal ToRadian(decimal v)
 		{
-			return (v*(decimal)Math.PI/(decimal)180);
+			return (v*(decimal)Math.PI/180);
 		}
 
 		/// <summary>
