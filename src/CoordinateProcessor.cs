@@ -188,10 +188,10 @@ namespace Navigator.Brivetia.Library.Calculator
             decimal y = thePlain.Y;
            
             decimal x = thePlain.X;
-            decimal hsx =  Decimal.Truncate(x * 0.000001M);
-            // For example, x = 9512345 gives hsx = 9 and bx = 95, so the 9500000 prefix is removed
+            decimal ZoneNumber = Decimal.Truncate(x * 0.000001M);
+            // For example, x = 9512345 gives ZoneNumber = 9 and bx = 95, so the 9500000 prefix is removed
             // below.
-            decimal bx = 10 * hsx + 5;
+            decimal bx = 10 * ZoneNumber + 5;
 
             // This first approximation of latitude divides by the same arc constant used in the
             // forward series.
@@ -204,11 +204,11 @@ namespace Navigator.Brivetia.Library.Calculator
             decimal b3 = (x - bx * 100000) / (6378245M * Cos(beta));
 
 
-            decimal b3_2 = Sin(beta);
+            decimal sinBeta = Sin(beta);
 
-            decimal ls_2 = Power2(b3_2);
-            decimal ls_4 = Power4(b3_2);
-            decimal ls_6 = Power6(b3_2);
+            decimal ls_2 = Power2(sinBeta);
+            decimal ls_4 = Power4(sinBeta);
+            decimal ls_6 = Power6(sinBeta);
 
             decimal b3_p2 = Power2(b3);
 
@@ -219,9 +219,9 @@ namespace Navigator.Brivetia.Library.Calculator
             decimal go = b3 * (1 - 0.0033467108M * ls_2 - 0.0000056002M * ls_4 - 0.0000000187M * ls_6 - b3_p2 * (0.16778975M + 0.16273586M * ls_2 - 0.00052490M * ls_4 - 0.00000846M * ls_6 - b3_p2 * (0.0420025M + 0.1487407M * ls_2 + 0.0059420M * ls_4 - 0.0000150M * ls_6 - b3_p2 * (0.01225M + 0.09477M * ls_2 + 0.03282M * ls_4 - 0.00034M * ls_6 - b3_p2 * (0.0038M + 0.0524M * ls_2 + 0.0482M * ls_4 + 0.0032M * ls_6)))));
 
 
-            // The zone's axis meridian, 6·(hsx − 0.5) degrees, plus the series offset gives the
-            // longitude. For hsx = 9 that meridian is 51.
-            decimal L = ToRadian(6 * (hsx - 0.5M)) + go;
+            // The zone's axis meridian, 6·(ZoneNumber − 0.5) degrees, plus the series offset gives the
+            // longitude. For ZoneNumber = 9 that meridian is 51.
+            decimal L = ToRadian(6 * (ZoneNumber - 0.5M)) + go;
             
             /* а то, что выше - приближенные вычисления - первый проход и нужно преиметь неточность */
             for (int i = 1; i < 2; i++)
@@ -240,11 +240,11 @@ namespace Navigator.Brivetia.Library.Calculator
                 beta = ls2;
                 
                 b3 = (x - bx * 100000) / 6378245M * Cos(beta);
-                b3_2 = Sin(beta);
+                sinBeta = Sin(beta);
 
-                ls_2 = Power2(b3_2);
-                ls_4 = Power4(b3_2);
-                ls_6 = Power6(b3_2);
+                ls_2 = Power2(sinBeta);
+                ls_4 = Power4(sinBeta);
+                ls_6 = Power6(sinBeta);
 
                 b3_p2 = Power2(b3);
             }
